@@ -99,7 +99,7 @@ namespace SensorWIM
                 }
                 // For example, with Len = 5 this gives Const = 0.25.
                 Const = 1.0d / (((double)Len) - 1.0d);
-                StdDev = (Const * (Math.Sqrt(StdDev)));
+                StdDev = Math.Sqrt(Const * StdDev);
             }
             else
                 StdDev = 0.0d;

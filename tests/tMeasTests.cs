@@ -1,3 +1,4 @@
+using System;
 using Xunit;
 
 namespace SensorWIM
@@ -43,6 +44,18 @@ namespace SensorWIM
             Assert.Equal(0.0d, Meas.GetStdValue());
             Meas.Measure();
             Assert.Equal(3.0d, Meas.GetMeanValue());
+        }
+
+        [Fact]
+        public void DeviationOfSeveralValues()
+        {
+            tMeas Meas = new tMeas();
+            foreach (double Value in new[] { 2.0d, 4.0d, 4.0d, 4.0d, 5.0d, 5.0d, 7.0d, 9.0d })
+            {
+                Meas.AddValue(Value);
+            }
+            Meas.Measure();
+            Assert.Equal(Math.Sqrt(32.0d / 7.0d), Meas.GetStdValue(), 12);
         }
 
         [Fact]
