@@ -4,7 +4,7 @@ using Xunit;
 namespace SensorWIM
 {
     /// <summary>
-    /// These are the tests of the tMeas ring, its mean and ClearBuff.
+    /// These are the tests of the tMeas ring, its mean and deviation, and ClearBuff.
     /// </summary>
     public class tMeasTests
     {
