@@ -98,7 +98,7 @@ namespace SensorWIM
                     StdDev += Math.Pow((BuffMeas[Index] - Value), 2);
                 }
                 // For example, with Len = 5 this gives Const = 0.25.
-                Const = 1.0d / (((double)Len) - 1.0d);
+                Const = 1.0d / (Len - 1.0d);
                 StdDev = Math.Sqrt(Const * StdDev);
             }
             else
