@@ -81,7 +81,6 @@ namespace SensorWIM
         {
             int Len = 0;
             double Const;
-            double Value;
             int Index;
             if (BuffFull)
                 Len = 1000;
@@ -90,12 +89,11 @@ namespace SensorWIM
             // At least two values are needed because the divisor below is Len - 1.
             if (Len > 1)
             {
-                Value = GetMeanValue();
                 StdDev = 0.0d;
                 for (Index = 0; Index < Len; Index++)
                 {
                     // This is the sum of squared deviations from the current MeanValue.
-                    StdDev += Math.Pow((BuffMeas[Index] - Value), 2);
+                    StdDev += Math.Pow(BuffMeas[Index] - MeanValue, 2);
                 }
                 // For example, with Len = 5 this gives Const = 0.25.
                 Const = 1.0d / (Len - 1.0d);
