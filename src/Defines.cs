@@ -57,7 +57,7 @@ namespace SensorWIM
         }
         private void CompMeanValue()
         {
-            double Value = 0.0d;
+            double Sum = 0.0d;
             int Len = 0;
             int Index;
             // Before the buffer first fills, only slots 0..Pos-1 hold readings. After that, all
@@ -68,10 +68,10 @@ namespace SensorWIM
                 Len = Pos;
             for (Index = 0; Index < Len; Index++)
             {
-                Value += BuffMeas[Index];
+                Sum += BuffMeas[Index];
             }
             // With no values added, Len is 0 and 0.0/0 gives NaN rather than throwing.
-            MeanValue = Value / Len;
+            MeanValue = Sum / Len;
         }
         public double GetMeanValue()
         {
